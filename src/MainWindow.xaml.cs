@@ -251,7 +251,6 @@ namespace SengokuSim
             DecreaseAllianceTurns();
 
             UpdateUI("休んで兵士 +5");
-            turn++;
 
             TerritoryList.Focus();
             TerritoryList.SelectedItem = currentTerritory;
