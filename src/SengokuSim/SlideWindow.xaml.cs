@@ -24,6 +24,7 @@ public partial class SlideWindow : Window
         timer.Interval = TimeSpan.FromSeconds(3); // 3 秒ごと
         timer.Tick += Timer_Tick;
         timer.Start();
+        Closed += (s, e) => timer.Stop(); // 閉じるボタンで閉じたときもタイマーを止める
     }
 
     private void Timer_Tick(object sender, EventArgs e)
