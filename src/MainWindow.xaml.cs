@@ -346,11 +346,9 @@ namespace SengokuSim
                 overlayAttackTextBox.Visibility = Visibility.Visible;
                 ((Storyboard)FindResource("OverlayAttackFadeIn")).Begin();
 
-                string msg = messageText;
-
                 if (territories.All(t => t.IsOwned))
                 {
-                    UpdateUI(msg + "\nすべての領地を制圧しました！");
+                    UpdateUI(messageText + "\nすべての領地を制圧しました！");
                     MessageBox.Show("🎉 勝利！全領地制圧！");
                     this.Hide(); // 元の上の段のウィンドウを非表示にする
 
