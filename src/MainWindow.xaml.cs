@@ -429,7 +429,7 @@ namespace SengokuSim
             bool sameFactionOwned = territories.Any(t => t.Faction == faction && t.IsOwned);
             if (sameFactionOwned)
             {
-                MessageBox.Show($"自国とは同盟できません！");
+                MessageBox.Show("自国とは同盟できません！");
                 return;
             }
 
@@ -466,7 +466,7 @@ namespace SengokuSim
                 overlayAllyTextBox.Visibility = Visibility.Visible;
                 ((Storyboard)FindResource("OverlayAllyFadeIn")).Begin();
 
-                UpdateUI($"{rejectMsg}");
+                UpdateUI(rejectMsg);
             }
 
             TerritoryList.Focus();
